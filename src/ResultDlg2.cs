@@ -420,7 +420,7 @@ public class ResultDlg2 : MonoBehaviour
                             SDKTool._instan.UMStatistics(155, "球球向前冲结算广告翻倍次数");
                             break;
                         case GameMode.WordGame:
-                            SDKTool._instan.UMStatistics(155, "滑球记单词结算广告翻倍次数");
+                            SDKTool._instan.UMStatistics(167, "滑球记单词结算广告翻倍次数");
                             break;
                     }
                     //点击金币三倍获取广告按钮统计

@@ -403,6 +403,10 @@ public class UIControl : MonoBehaviour
 
     public void ResetToggles()
     {
+        foreach (Toggle toggle in Toggles)
+        {
+            toggle.isOn = false;
+        }
     }
 
     #region 金币动画
@@ -1312,7 +1316,7 @@ public class UIControl : MonoBehaviour
                 noticeTip.SetActive(true);
                 break;
             case "RedeemCodeBtn":
-                noticeTip.SetActive(true);
+                redeemCodeTip.SetActive(true);
                 break;
             case "CloseVersionBtn":
                 version.SetActive(false);

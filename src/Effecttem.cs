@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/*
+ * 特效预制上的组件
+ * */
+public class Effecttem : MonoBehaviour
+{
+}

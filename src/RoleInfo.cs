@@ -1,0 +1,6 @@
+/*
+ * 每日签到的一天奖励
+ * */
+public class RoleInfo
+{
+}
