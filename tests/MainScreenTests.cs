@@ -151,9 +151,15 @@ public class MainScreenTests : SceneTest
         Assert.True(TableTip._intance.WatchBtn.gameObject.activeSelf);
         Assert.False(TableTip._intance.LuckBtn.gameObject.activeSelf);
         Assert.True(UIControl._instance.rewardTip.activeSelf);
+        Run("wait 0.5");
+        Assert.Equal(1, UIControl._instance.t2);
+        UIControl._instance.isAD = true;
+        Run("call UIControl CallBackNoGame");
+        Assert.Equal(0, UIControl._instance.t2);
+        Assert.False(UIControl._instance.isAD);
 
         PlayerLoop.Unload();
-        Assert.Equal(89.5f, GameData._instance.GetFloat("OnlineTime", 0), 0.01f);
+        Assert.Equal(89, GameData._instance.GetFloat("OnlineTime", 0), 0.01f);
 
         UnityPlayer.Build();
         UIControl._instance._time = 0;

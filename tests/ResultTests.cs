@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -107,10 +107,18 @@ public class ResultTests : SceneTest
     public void AnOwedReliveAdPlaysItsRewardVideoFirst()
     {
         UserData._instance.isClickRelive = true;
+        AppData.Instance.getADTimes_5 = 4;
+        AppData.Instance.getGoldeggNum_100 = 100;
         string output = Open(GameMode.JumpGame);
         Assert.Contains("ad: show RewardVideo 01", output);
         Assert.False(UserData._instance.isClickRelive);
-        Assert.Equal(1, AppData.Instance.getADTimes_5);
+        Assert.Equal(5, AppData.Instance.getADTimes_5);
+        Assert.Equal("2", MergeDlg._instance.dailyMaskNum.text);
+        Assert.True(MergeDlg._instance.dailyMask.activeSelf);
+
+        AppData.Instance.isGetMask = new List<int> { 0, 0, 1, 1, 0 };
+        Run("call MergeDlg RefreshDailyMaskNum");
+        Assert.False(MergeDlg._instance.dailyMask.activeSelf);
     }
 
     [Fact]
