@@ -71,6 +71,7 @@ namespace UnityEngine
             pending.Clear();
             routines.Clear();
             DOTween.tweens.Clear();
+            PlayerPrefs.loadedFile = null;
             loaded = false;
             Time.time = 0;
         }

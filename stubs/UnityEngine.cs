@@ -339,7 +339,7 @@ namespace UnityEngine
     // 存档：键值写进存档目录里的一个文件（环境变量 BALLGAME_SAVE 指定目录，默认 save）
     public static class PlayerPrefs
     {
-        static string loadedFile;
+        internal static string loadedFile;
         static Dictionary<string, string> values;
 
         static string File => Path.Combine(Environment.GetEnvironmentVariable("BALLGAME_SAVE") ?? "save", "PlayerPrefs.json");

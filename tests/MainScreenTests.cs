@@ -131,10 +131,12 @@ public class MainScreenTests : SceneTest
         AppData.Instance.curTank = 2;
         Run("click UIControl StartWarBtn");
         UserData._instance.getCoinNumOnce = 9;
+        UserData._instance.isPass = true;
         Run("call UIControl StartGame", "wait 1");
         Assert.Equal(new[] { false, true, false }, Player._instance._players.Take(3).Select(skin => skin.activeSelf));
         Assert.True(UIControl._instance.isGame);
         Assert.Equal(0, UserData._instance.getCoinNumOnce);
+        Assert.False(UserData._instance.isPass);
         Assert.InRange(Player._instance.transform.localPosition.z, 29, 31);
         Assert.All(UIControl._instance.AIPlayers, ai => Assert.True(ai.transform.localPosition.z > 0));
     }
