@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static class UnityPlayer
 {
-    public const float FrameTime = 1 / 60f;
+    const float FrameTime = 1 / 60f;
     static GameObject canvas;
 
     public static void Main()
@@ -58,11 +58,7 @@ public static class UnityPlayer
         ui.AIPlayers = aiPlayers;
         ui.Toggles = new[] { "SetBtn", "TypeBtn", "RankingBtn", "RewardBtn", "TableBtn" }.Select(name => Child(canvas, name).AddComponent<Toggle>()).ToList();
 
-        List<Component> scene = new List<Component>();
-        foreach (GameObject root in PlayerLoop.Roots)
-        {
-            CollectComponents(root, scene);
-        }
+        List<Component> scene = AllObjects().SelectMany(go => go.GetComponents<Component>()).ToList();
         List<Component> built = scene.ToList();
         for (int i = 0; i < scene.Count; i++)
         {
@@ -80,15 +76,6 @@ public static class UnityPlayer
         GameObject go = new GameObject(name);
         go.transform.parent = parent.transform;
         return go;
-    }
-
-    static void CollectComponents(GameObject go, List<Component> list)
-    {
-        list.AddRange(go.GetComponents<Component>());
-        for (int i = 0; i < go.transform.childCount; i++)
-        {
-            CollectComponents(go.transform.GetChild(i).gameObject, list);
-        }
     }
 
     // 场景里的引用：其它引擎类型的字段都给一个以字段命名的空白占位对象，列表给7个
@@ -159,7 +146,7 @@ public static class UnityPlayer
         return placeholder;
     }
 
-    public static void Wait(float seconds)
+    static void Wait(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / FrameTime); i++)
         {

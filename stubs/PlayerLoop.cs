@@ -122,7 +122,7 @@ namespace UnityEngine
             }
         }
 
-        public static List<MonoBehaviour> Behaviours()
+        static List<MonoBehaviour> Behaviours()
         {
             List<MonoBehaviour> list = new List<MonoBehaviour>();
             foreach (GameObject root in roots.ToArray())
