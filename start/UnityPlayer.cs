@@ -163,7 +163,7 @@ public static class UnityPlayer
             switch (words.Length == 0 ? "" : words[0])
             {
                 case "click":
-                    Component target = Find<Component>(words[1]);
+                    Component target = Find(words[1]);
                     Button button = new GameObject(words[2]).AddComponent<Button>();
                     target.GetType().GetMethod("onBtnLisenter", new[] { typeof(Button) }).Invoke(target, BindingFlags.DoNotWrapExceptions, null, new object[] { button }, null);
                     UnityEngine.Object.Destroy(button.gameObject);
@@ -180,7 +180,7 @@ public static class UnityPlayer
                     ui.onBtnLisenter(toggle);
                     break;
                 case "call":
-                    Call(Find<Component>(words[1]), words[2], words.Length > 3 ? words[3] : null);
+                    Call(Find(words[1]), words[2], words.Length > 3 ? words[3] : null);
                     break;
                 case "open":
                     FindObject(words[1]).SetActive(true);
@@ -212,9 +212,9 @@ public static class UnityPlayer
         }
     }
 
-    static T Find<T>(string typeName) where T : Component
+    static Component Find(string typeName)
     {
-        return AllObjects().SelectMany(go => go.GetComponents<Component>()).OfType<T>().FirstOrDefault(c => c.GetType().Name == typeName)
+        return AllObjects().SelectMany(go => go.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == typeName)
             ?? throw new ArgumentException("no component " + typeName);
     }
 

@@ -79,25 +79,24 @@ namespace UnityEngine
         public static void Load()
         {
             loaded = true;
-            foreach (GameObject root in roots.ToArray())
-            {
-                if (root.activeSelf)
-                {
-                    Activate(root, true);
-                }
-            }
+            ActivateAll(true);
         }
 
         public static void Unload()
+        {
+            ActivateAll(false);
+            loaded = false;
+        }
+
+        static void ActivateAll(bool on)
         {
             foreach (GameObject root in roots.ToArray())
             {
                 if (root.activeSelf)
                 {
-                    Activate(root, false);
+                    Activate(root, on);
                 }
             }
-            loaded = false;
         }
 
         internal static void Activate(GameObject go, bool on)
