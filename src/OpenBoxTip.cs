@@ -34,4 +34,17 @@ public class OpenBoxTip : MonoBehaviour
     {
         _instance = this;
     }
+
+    public void onBtnLisenter(Button button)
+    {
+        switch (button.name)
+        {
+            case "GetBtn":
+                {
+                    UIControl._instance.CollectCoin(transform, UIControl._instance.diamondEnd, 10, addNum, 1);
+                    gameObject.SetActive(false);
+                }
+                break;
+        }
+    }
 }

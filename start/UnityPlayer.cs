@@ -66,6 +66,8 @@ public static class UnityPlayer
         }
         ui.noticeTip.SetActive(false);
         ui.redeemCodeTip.SetActive(false);
+        ui.buyTip.SetActive(false);
+        ui.advancedDlg.SetActive(false);
 
         PlayerLoop.Load();
         PlayerLoop.Frame(FrameTime);

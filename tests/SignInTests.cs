@@ -24,6 +24,10 @@ public class SignInTests : SceneTest
         Assert.Equal(DlgId.MergeDlg, UIControl._instance.GetDlgId());
         Assert.False(MergeDlg._instance.sliderBar.activeSelf);
         Assert.Contains("statistics: 111", output);
+
+        Run("click OpenBoxTip GetBtn", "wait 1.5");
+        Assert.Equal(20, UserData._instance.DiamondNum);
+        Assert.False(Tip(TipsId.OpenBoxTip).activeSelf);
     }
 
     [Fact]
