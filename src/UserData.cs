@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using LitJson;
 using UnityEngine;
 
 /*
@@ -54,11 +55,18 @@ public class UserData : MonoBehaviour
     private void Awake()
     {
         _instance = this;
-        AppData.Instance = new AppData();
+        AppData.Instance = JsonMapper.ToObject<AppData>(GameData._instance.GetString("AppData", "{}"));
+        CoinNum = AppData.Instance.CoinNum;
         getSpeed = AppData.Instance.getSpeed;
         _gameTimes = GameData._instance.GetInt("_gameTimes", 0);
         SkinNum = GameData._instance.GetInt("Skin", 0);
         currentPointID = GameData._instance.GetInt("currentPointID", 0);
+    }
+
+    private void OnDisable()
+    {
+        AppData.Instance.CoinNum = CoinNum;
+        GameData._instance.SetString("AppData", JsonMapper.ToJson(AppData.Instance));
     }
 
     /// <summary>

@@ -1,10 +1,14 @@
-// Stand-in for LitJson: JsonMapper.ToObject hands on to System.Text.Json.
+// Stand-in for LitJson: JsonMapper.ToObject and ToJson hand on to System.Text.Json.
 using System.Text.Json;
 
 namespace LitJson
 {
     public static class JsonMapper
     {
-        public static T ToObject<T>(string json) => JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true });
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+        public static T ToObject<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
+
+        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
     }
 }

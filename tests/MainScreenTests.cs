@@ -29,6 +29,22 @@ public class MainScreenTests : SceneTest
     }
 
     [Fact]
+    public void CoinsLastAndDailyCountersLastUntilTheNextDay()
+    {
+        UserData._instance.CoinNum = 10;
+        Run("hit jindan");
+        Restart();
+        Assert.Equal("10", UIControl._instance.coinText.text);
+        Assert.Equal(1, AppData.Instance.getGoldeggNum_100);
+
+        PlayerLoop.Unload();
+        GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
+        UnityPlayer.Build();
+        Assert.Equal(0, AppData.Instance.getGoldeggNum_100);
+        Assert.Equal(10, UserData._instance.CoinNum);
+    }
+
+    [Fact]
     public void OnlineCountdownLosesTheTimeTheGameWasClosed()
     {
         PlayerLoop.Unload();
