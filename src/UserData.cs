@@ -60,6 +60,7 @@ public class UserData : MonoBehaviour
         getSpeed = AppData.Instance.getSpeed;
         _gameTimes = GameData._instance.GetInt("_gameTimes", 0);
         SkinNum = GameData._instance.GetInt("Skin", 0);
+        DiamondNum = GameData._instance.GetFloat("DiamondNum", 0);
         currentPointID = GameData._instance.GetInt("currentPointID", 0);
     }
 
@@ -67,6 +68,7 @@ public class UserData : MonoBehaviour
     {
         AppData.Instance.CoinNum = CoinNum;
         GameData._instance.SetString("AppData", JsonMapper.ToJson(AppData.Instance));
+        GameData._instance.SetFloat("DiamondNum", (float)DiamondNum);
     }
 
     /// <summary>

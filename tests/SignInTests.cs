@@ -28,6 +28,8 @@ public class SignInTests : SceneTest
         Run("click OpenBoxTip GetBtn", "wait 1.5");
         Assert.Equal(20, UserData._instance.DiamondNum);
         Assert.False(Tip(TipsId.OpenBoxTip).activeSelf);
+        Restart();
+        Assert.Equal("20", UIControl._instance.diamondText.text);
     }
 
     [Fact]
