@@ -179,7 +179,7 @@ public class RewardTip : MonoBehaviour
 
 
         List<int> RewardList = new List<int>();
-        switch (_logInNum)
+        switch (currentNum + 1)
         {
             case 1:
                 {
@@ -343,7 +343,7 @@ public class RewardTip : MonoBehaviour
 
 
             List<int> RewardList = new List<int>();
-            switch (_logInNum)
+            switch (currentNum + 1)
             {
                 case 1:
                     {

@@ -277,7 +277,7 @@ public class UIControl : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
-        GameData._instance.SetString(LastTableTimer, System.DateTime.Now.ToShortTimeString());
+        GameData._instance.SetString(LastTableTimer, System.DateTime.Now.ToString());
         GameData._instance.SetFloat("OnlineTime",_time);
     }
 
@@ -291,7 +291,7 @@ public class UIControl : MonoBehaviour
         // 要打几个点，取个时间值，转换成分钟或小时就可
 
         //unity将字符串转换为时间
-        string time = GameData._instance.GetString(LastTableTimer, System.DateTime.Now.ToShortTimeString());
+        string time = GameData._instance.GetString(LastTableTimer, System.DateTime.Now.ToString());
         DateTime lastTimer = System.DateTime.Parse(time);
 
         TimeSpan countSpend = thisTimer - lastTimer;
@@ -642,7 +642,7 @@ public class UIControl : MonoBehaviour
     public void SetDateTime()
     {
         //记录当前时间
-        GameData._instance.SetString("SetTime", System.DateTime.Now.ToShortTimeString());
+        GameData._instance.SetString("SetTime", System.DateTime.Now.ToString());
     }
 
     /// <summary>
@@ -655,15 +655,15 @@ public class UIControl : MonoBehaviour
 
         // 要打几个点，取个时间值，转换成分钟或小时就可
         //unity将字符串转换为时间
-        string time = GameData._instance.GetString("SetTime", System.DateTime.Now.ToShortTimeString());
+        string time = GameData._instance.GetString("SetTime", System.DateTime.Now.ToString());
         DateTime lastTimer = System.DateTime.Parse(time);
         TimeSpan countSpend = thisTimer - lastTimer;
 
         //把分秒都算出来，60倍分钟+秒
         int num = 0;
-        if (countSpend.Minutes > 0 && countSpend.Minutes < 60)
+        if (countSpend.TotalMinutes >= 1)
         {
-            num += countSpend.Minutes * 60;
+            num += (int)countSpend.TotalMinutes * 60;
         }
         if (countSpend.Seconds > 0 && countSpend.Seconds < 60)
         {

@@ -57,6 +57,9 @@ public class MainScreenTests : SceneTest
         GameData._instance.SetString("LastTableTimer", DateTime.Now.AddHours(-2).ToString());
         UnityPlayer.Build();
         Assert.InRange(UIControl._instance._time, -0.1f, 0);
+
+        PlayerLoop.Unload();
+        Assert.InRange(DateTime.Now - DateTime.Parse(GameData._instance.GetString("LastTableTimer", "")), TimeSpan.Zero, TimeSpan.FromSeconds(1));
     }
 
     [Fact]

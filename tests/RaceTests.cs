@@ -44,7 +44,7 @@ public class RaceTests : SceneTest
     public void AMinuteAwayFinishesTheRace()
     {
         Run("pause");
-        GameData._instance.SetString("SetTime", DateTime.Now.AddMinutes(-5).ToString());
+        GameData._instance.SetString("SetTime", DateTime.Now.AddHours(-1).AddSeconds(-20).ToString());
         Run("resume");
         Assert.Equal(0, Player._instance.transform.localPosition.z);
         Assert.True(Player._instance.player.isFnish);

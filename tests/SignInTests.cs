@@ -48,7 +48,7 @@ public class SignInTests : SceneTest
     public void DayNGivesTenTimesNPlusOneDiamondsAfterTheVideo()
     {
         PlayerLoop.Unload();
-        GameData._instance.SetInt("logInNum", 3);
+        GameData._instance.SetInt("logInNum", 10);
         GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
         UnityPlayer.Build();
         Assert.True(Sign.yiling[2].activeSelf);
@@ -56,10 +56,23 @@ public class SignInTests : SceneTest
 
         string output = Run("call RewardTip WatchGet");
         Assert.Contains("ad: show RewardVideo 34", output);
-        Assert.Equal(4, GameData._instance.GetInt("logInNum", 0));
+        Assert.Equal(11, GameData._instance.GetInt("logInNum", 0));
         Assert.Equal("钻石50", OpenBoxTip._instance.RewardT.text);
         Assert.Equal("不差钱", OpenBoxTip._instance.getButtonShow.text);
         Assert.Equal(1, AppData.Instance.getADTimes_5);
         Assert.True(Sign.yiling[3].activeSelf);
+    }
+
+    [Fact]
+    public void TheEighthDayStartsTheWeekAgain()
+    {
+        PlayerLoop.Unload();
+        GameData._instance.SetInt("logInNum", 7);
+        GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
+        UnityPlayer.Build();
+        Assert.True(Sign.current[0].activeSelf);
+        Run("call RewardTip GetReward");
+        Assert.True(Tip(TipsId.OpenBoxTip).activeSelf);
+        Assert.Equal("钻石20", OpenBoxTip._instance.RewardT.text);
     }
 }
