@@ -6,6 +6,14 @@ public class SignInTests : SceneTest
 {
     static RewardTip Sign => RewardTip._Instance;
 
+    static void StartTheNextDayAfter(int logins)
+    {
+        PlayerLoop.Unload();
+        GameData._instance.SetInt("logInNum", logins);
+        GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
+        UnityPlayer.Build();
+    }
+
     [Fact]
     public void FirstOpenOfTheDayCountsALoginAndGetRewardClaimsTheDay()
     {
@@ -47,10 +55,7 @@ public class SignInTests : SceneTest
     [Fact]
     public void DayNGivesTenTimesNPlusOneDiamondsAfterTheVideo()
     {
-        PlayerLoop.Unload();
-        GameData._instance.SetInt("logInNum", 10);
-        GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
-        UnityPlayer.Build();
+        StartTheNextDayAfter(10);
         Assert.True(Sign.yiling[2].activeSelf);
         Assert.True(Sign.current[3].activeSelf);
 
@@ -66,10 +71,7 @@ public class SignInTests : SceneTest
     [Fact]
     public void TheEighthDayStartsTheWeekAgain()
     {
-        PlayerLoop.Unload();
-        GameData._instance.SetInt("logInNum", 7);
-        GameData._instance.SetString("lastLogIn", DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
-        UnityPlayer.Build();
+        StartTheNextDayAfter(7);
         Assert.True(Sign.current[0].activeSelf);
         Run("call RewardTip GetReward");
         Assert.True(Tip(TipsId.OpenBoxTip).activeSelf);
