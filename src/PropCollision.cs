@@ -16,7 +16,7 @@ public class PropCollision : MonoBehaviour
 
         if (other.gameObject.tag == "Item_Obs")
         {
-            Effecttem effect = EffectControl._instance.CreateOne(other.transform, 5);
+            EffectControl._instance.CreateOne(other.transform, 5);
             if (other.transform.parent.parent.tag == "Item_Obs")
             {
                 other.transform.parent.parent.gameObject.SetActive(false);
@@ -40,7 +40,7 @@ public class PropCollision : MonoBehaviour
 
         if (other.gameObject.tag == "Item_Obs")
         {
-            Effecttem effect = EffectControl._instance.CreateOne(other.transform, 5);
+            EffectControl._instance.CreateOne(other.transform, 5);
             if (other.transform.parent.parent.tag == "Item_Obs")
             {
                 other.transform.parent.parent.gameObject.SetActive(false);

@@ -166,7 +166,6 @@ public class RewardTip : MonoBehaviour
 
         List<RoleInfo> RList = ConfigList._instance.RoleConfig._RoleInfo;//每日签到奖励
 
-        bool _HaveNewRoleComing = false;
 
 
 
@@ -178,7 +177,6 @@ public class RewardTip : MonoBehaviour
         notyet[currentNum].SetActive(false);
 
 
-        List<int> RewardList = new List<int>();
         switch (currentNum + 1)
         {
             case 1:
@@ -330,7 +328,6 @@ public class RewardTip : MonoBehaviour
 
             List<RoleInfo> RList = ConfigList._instance.RoleConfig._RoleInfo;//每日签到奖励
 
-            bool _HaveNewRoleComing = false;
 
 
 
@@ -342,7 +339,6 @@ public class RewardTip : MonoBehaviour
             notyet[currentNum].SetActive(false);
 
 
-            List<int> RewardList = new List<int>();
             switch (currentNum + 1)
             {
                 case 1:
