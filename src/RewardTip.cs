@@ -480,7 +480,7 @@ public class RewardTip : MonoBehaviour
     public void Close()
     {
         UIControl._instance.ResetToggles();
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         SDKTool._instan.HideAd(AdType.Banner.ToString(), "11");
 
 

@@ -25,7 +25,7 @@ public class RuleTip : MonoBehaviour {
         switch (btName)
         {
             case "CloseBtn":
-                base.gameObject.SetActive(false);
+                gameObject.SetActive(false);
                 break;
         }
     }

@@ -329,7 +329,7 @@ public class UIControl : MonoBehaviour
         //初始化数据
         t = 0;
         //打乱假玩家数据
-        player0 = (int)(40000f * Mathf.Sin((float)((System.DateTime.Now.Hour + 6) / 2))) + 100000;//记录一下玩家的初始人数
+        player0 = (int)(40000f * Mathf.Sin((System.DateTime.Now.Hour + 6) / 2)) + 100000;//记录一下玩家的初始人数
         for (int i = 0; i < currentPlayers.Count; i++)
         {
             players = player0 + UnityEngine.Random.Range(-5000, 5000);
@@ -340,7 +340,7 @@ public class UIControl : MonoBehaviour
         MyTouxiang.sprite = UserData._instance._touxiangSprites[id];
 
         //获取当前宽高比
-        float aspect = (float)Screen.width / (float)Screen.height;
+        float aspect = (float)Screen.width / Screen.height;
         if (aspect >= (9f/16))//如果>9：16比例
         {
             rectTransform.localPosition = v1;
@@ -885,7 +885,7 @@ public class UIControl : MonoBehaviour
         if(t>= 5f)//每5秒钟变更一次当前人数
         {
             t = 0;
-            player0 = (int)(40000f * Mathf.Sin((float)((System.DateTime.Now.Hour + 6) / 2))) + 100000;
+            player0 = (int)(40000f * Mathf.Sin((System.DateTime.Now.Hour + 6) / 2)) + 100000;
             for (int i = 0; i < currentPlayers.Count; i++)
             {
                 players = player0 + UnityEngine.Random.Range(-5000, 5000);
