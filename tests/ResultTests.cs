@@ -4,7 +4,7 @@ using Xunit;
 
 public class ResultTests : SceneTest
 {
-    static ResultDlg2 Result => UIControl._instance.dlgList[(int)DlgId.resultDlg2].GetComponent<ResultDlg2>();
+    static ResultDlg2 Result => Dlg(DlgId.resultDlg2).GetComponent<ResultDlg2>();
 
     static string Open(GameMode mode)
     {
@@ -163,6 +163,6 @@ public class ResultTests : SceneTest
         Run("click ResultDlg2 BackMain", "wait 2");
         Assert.Equal(0, UserData._instance.CoinNum);
         Assert.Equal(DlgId.ChoosePointDlg, UIControl._instance.GetDlgId());
-        Assert.False(UIControl._instance.dlgList[(int)DlgId.resultDlg2].activeSelf);
+        Assert.False(Dlg(DlgId.resultDlg2).activeSelf);
     }
 }
