@@ -51,7 +51,8 @@ public class MainScreenTests : SceneTest
         GameData._instance.SetFloat("OnlineTime", 300);
         GameData._instance.SetString("LastTableTimer", DateTime.Now.AddMinutes(-2).ToString());
         UnityPlayer.Build();
-        Assert.Equal(180, UIControl._instance._time, 0.1f);
+        // 存档里的时间只到秒，离开的时间是2分钟到2分1秒
+        Assert.InRange(UIControl._instance._time, 178.9f, 180);
 
         PlayerLoop.Unload();
         GameData._instance.SetString("LastTableTimer", DateTime.Now.AddHours(-2).ToString());
@@ -59,7 +60,7 @@ public class MainScreenTests : SceneTest
         Assert.InRange(UIControl._instance._time, -0.1f, 0);
 
         PlayerLoop.Unload();
-        Assert.InRange(DateTime.Now - DateTime.Parse(GameData._instance.GetString("LastTableTimer", "")), TimeSpan.Zero, TimeSpan.FromSeconds(1));
+        Assert.InRange(DateTime.Now - DateTime.Parse(GameData._instance.GetString("LastTableTimer", "")), TimeSpan.Zero, TimeSpan.FromSeconds(2));
     }
 
     [Fact]
